@@ -44,15 +44,18 @@ namespace Brimerel.MIP.Platform.Reporting {
             var document = XDocument.Load(stream);
             var xmlns = "{http://schemas.datacontract.org/2004/07/Brimerel.MIP.Platform.Domain}";
             var elements = document.Descendants(xmlns + "Session");
+            var z = (XNamespace) "http://schemas.microsoft.com/2003/10/Serialization/";
+            var ids = document.Descendants().Where(e => e.Attribute(z + "Id") != null).ToDictionary(e => e.Attribute(z + "Id").Value);
+            Func<XElement, XElement> resolve = e => e == null || e.Attribute(z + "Ref") == null ? e : ids[e.Attribute(z + "Ref").Value];
             foreach (var element in elements) {
                 if (!String.IsNullOrEmpty(element.Value)) {
                     var idElem = element.Element(xmlns + "Id");
                     if (idElem != null) {
-                        var nameElem = element.Element(xmlns + "Name");
+                        var nameElem = resolve(element.Element(xmlns + "Name"));
                         if (nameElem != null) {
-                            var instrumentElem = element.Element(xmlns + "Instrument");
+                            var instrumentElem = resolve(element.Element(xmlns + "Instrument"));
                             if (instrumentElem != null) {
-                                var instrumentTypeElem = instrumentElem.Element(xmlns + "InstrumentType");
+                                var instrumentTypeElem = resolve(instrumentElem.Element(xmlns + "InstrumentType"));
                                 if (instrumentTypeElem != null) {
                                     var productIdElem = instrumentTypeElem.Element(xmlns + "ProductId");
                                     if (productIdElem != null) {

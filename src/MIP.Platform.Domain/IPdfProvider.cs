@@ -1,0 +1,7 @@
+namespace Brimerel.MIP.Platform.Domain {
+    /// <summary>
+    /// Exports sessions to a PDF report
+    /// </summary>
+    public interface IPdfProvider : IReportingProvider {
+    }
+}
