@@ -14,7 +14,8 @@ namespace ReportingExample {
             var user = new User { Id = Guid.NewGuid() };
             var instrument = new Instrument { Id = Guid.NewGuid(), InstrumentType = new InstrumentType { Id = Guid.NewGuid(), ProductId = 1 } };
             var sessions = args.Select(name => new Session { Id = Guid.NewGuid(), Name = name, User = user, Instrument = instrument }).ToList();
-            var xmlProvider = new ReportingProviderCreator().Create<IXmlProvider>();
+            var creator = new ReportingProviderCreator();
+            var xmlProvider = creator.Create<IXmlProvider>();
             var xml = xmlProvider.GetSessionsAsByteArray(new DomainTypeCatalog(), sessions, new List<AuditTrailSession>(), new List<SessionSignature>(), null);
             File.WriteAllBytes("sessions.xml", xml);
             using (var stream = File.OpenRead("sessions.xml")) {
@@ -22,6 +23,7 @@ namespace ReportingExample {
                     Console.WriteLine(item.Name + ": " + item.InstrumentType + " (" + item.ProductId + ") " + item.Id);
                 }
             }
+            File.WriteAllBytes("sessions.xlsx", creator.Create<IExcelProvider>().GetExportData("sessions.xml").SessionExportData);
         }
     }
 }

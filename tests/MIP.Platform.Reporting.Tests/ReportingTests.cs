@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Brimerel.MIP.Platform.Domain;
+using ClosedXML.Excel;
 using Xunit;
 
 namespace Brimerel.MIP.Platform.Reporting.Tests {
@@ -100,6 +101,24 @@ namespace Brimerel.MIP.Platform.Reporting.Tests {
             Assert.StartsWith("<SessionsRoot", text);
             Assert.Contains(Environment.NewLine + "  <Sessions", text);
             Assert.Equal("Alpha", Assert.Single(Xml.GetImportItems(new MemoryStream(data.SessionExportData))).Name);
+        }
+
+        [Fact]
+        public void ExcelWorkbookHasARowForEachExportedSession() {
+            var sessions = new[] { NewSession("Alpha"), NewSession("Beta", 2) };
+            var file = Path.GetTempFileName();
+            File.WriteAllBytes(file, Export(Xml, sessions));
+            var excel = Creator.Create<IExcelProvider>();
+
+            var workbooks = new[] { Export(excel, sessions), excel.GetExportData(file).SessionExportData }.Select(bytes => {
+                using (var workbook = new XLWorkbook(new MemoryStream(bytes))) {
+                    return workbook.Worksheet("Sessions").RowsUsed().Select(r => string.Join(" ", r.Cells().Select(c => c.GetString()))).ToList();
+                }
+            }).ToList();
+            File.Delete(file);
+
+            Assert.Equal(new[] { "Id Name Type InstrumentType ProductId", sessions[0].Id + " Alpha Session Spectrometer 1", sessions[1].Id + " Beta Session Titrator 2" }, workbooks[0]);
+            Assert.Equal(workbooks[0], workbooks[1]);
         }
     }
 }
