@@ -24,6 +24,7 @@ namespace ReportingExample {
                 }
             }
             File.WriteAllBytes("sessions.xlsx", creator.Create<IExcelProvider>().GetExportData("sessions.xml").SessionExportData);
+            File.WriteAllBytes("sessions.pdf", creator.Create<IPdfProvider>().GetExportData("sessions.xml").SessionExportData);
         }
     }
 }

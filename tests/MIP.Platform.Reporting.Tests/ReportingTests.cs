@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Brimerel.MIP.Platform.Domain;
 using ClosedXML.Excel;
+using UglyToad.PdfPig;
 using Xunit;
 
 namespace Brimerel.MIP.Platform.Reporting.Tests {
@@ -119,6 +120,23 @@ namespace Brimerel.MIP.Platform.Reporting.Tests {
 
             Assert.Equal(new[] { "Id Name Type InstrumentType ProductId", sessions[0].Id + " Alpha Session Spectrometer 1", sessions[1].Id + " Beta Session Titrator 2" }, workbooks[0]);
             Assert.Equal(workbooks[0], workbooks[1]);
+        }
+
+        [Fact]
+        public void PdfReportHasALineForEachExportedSessionAndBreaksFullPages() {
+            var file = Path.GetTempFileName();
+            File.WriteAllBytes(file, Export(Xml, NewSession("Alpha"), NewSession("Beta", 2)));
+            var pdf = Creator.Create<IPdfProvider>();
+
+            using (var document = PdfDocument.Open(pdf.GetExportData(file).SessionExportData)) {
+                var text = Assert.Single(document.GetPages()).Text;
+                Assert.All(new[] { "Alpha", "Spectrometer", "Beta", "Titrator" }, word => Assert.Contains(word, text));
+            }
+            File.Delete(file);
+            using (var document = PdfDocument.Open(Export(pdf, Enumerable.Range(0, 60).Select(i => NewSession("Session" + i)).ToArray()))) {
+                Assert.Equal(2, document.NumberOfPages);
+                Assert.Contains("Session59", document.GetPage(2).Text);
+            }
         }
     }
 }
