@@ -21,8 +21,7 @@ namespace Brimerel.MIP.Platform.Reporting {
 
             var writer = new MemoryStream();
             dataContractSerializer.WriteObject(writer, root);
-            var temp = writer.ToArray();
-            return temp;
+            return writer.ToArray();
         }
 
         public ExportData GetExportData(string xml)
